@@ -1,0 +1,12 @@
+namespace InternalInterface.Events
+{
+	/// <summary>
+	/// Event with no data that asks for cache cleanup.
+	/// </summary>
+	public class OnCleanCache : IEventArgs
+	{
+		public OnCleanCache()
+		{
+		}
+	}
+}

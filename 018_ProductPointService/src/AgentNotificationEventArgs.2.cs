@@ -1,0 +1,24 @@
+#region Using Directives
+
+using System;
+
+#endregion
+
+namespace ProductPointService
+{
+  public class AgentNotificationEventArgs : System.EventArgs
+  {
+    public readonly string MessageType;
+    public readonly string MessageIcon;
+    public readonly string MessageBody;
+    public readonly string ReportPath;
+
+    public AgentNotificationEventArgs(string messageType, string messageIcon, string messageBody, string reportPath)
+    {
+      MessageType = messageType;
+      MessageIcon = messageIcon;
+      MessageBody = messageBody;
+      ReportPath = reportPath;
+    }
+  }
+}
