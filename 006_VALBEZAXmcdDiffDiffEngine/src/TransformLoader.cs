@@ -1,7 +1,6 @@
 using System.IO;
 using System.Xml;
 using System.Xml.Xsl;
-using System.Xml.XmlDiff;
 
 namespace VALBEZA.XmcdDiff.DiffEngine
 {

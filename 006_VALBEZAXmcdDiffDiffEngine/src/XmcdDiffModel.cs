@@ -77,12 +77,16 @@ namespace VALBEZA.XmcdDiff.DiffEngine
 		}
 		
 		/// <summary>
-		/// Returns an empty result set; the engine is created but not used.
+		/// Compares the two worksheets set on the model and renders both sides as XHTML with the
+		/// differences marked.
 		/// </summary>
 		public XmcdDiffResults DifferentiateFiles()
 		{
-			XmcdDiffResults xmcdDiffResults = new XmcdDiffResults();
 			XmcdDiffEngine xmcdDiffEngine = new XmcdDiffEngine();
+			XmcdDiffResults xmcdDiffResults = xmcdDiffEngine.Compare(_sourceDesFile, _changeDesFile);
+			DiffXhtmlGenerator generator = new DiffXhtmlGenerator(new TempImageCache());
+			_sourceTransformedXhtml = generator.GetSourceXhtml(_sourceDesFile, xmcdDiffResults);
+			_changeTransformedXhtml = generator.GetTargetXhtml(_changeDesFile, xmcdDiffResults);
 
 			return xmcdDiffResults;
 		}
