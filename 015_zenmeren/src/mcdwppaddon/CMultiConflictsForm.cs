@@ -64,6 +64,14 @@ private unsafe CConflictsList* m_conflicts;
         conflictDescription.Text = selectedRow.Cells[DescriptionColumn.Index].Value.ToString();
     }
 
+    /// <summary>
+    /// The chosen resolution belongs to the native conflict, which the native half (Module1.cs,
+    /// not built) sets; the managed row keeps it in its Action cell.
+    /// </summary>
+    private void OnCellValueChanged(object sender, DataGridViewCellEventArgs e)
+    {
+    }
+
     private void OnCurrentCellDirtyStateChanged(object sender, EventArgs e)
     {
         if (conflictsGridView.IsCurrentCellDirty)
@@ -96,7 +104,7 @@ private unsafe CConflictsList* m_conflicts;
         {
             resolutionName = theItem.Text;
 
-            rowEnumerator = conflictsGridView.Rows.GetEnumerator();
+            rowEnumerator = ((IEnumerable)conflictsGridView.Rows).GetEnumerator();
             try
             {
                 while (rowEnumerator.MoveNext())

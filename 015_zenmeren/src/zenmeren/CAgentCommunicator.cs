@@ -5,7 +5,6 @@ using System.ServiceModel.Channels;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Security.AccessControl;
-using MathCad.Enterprise;
 using MathCadOBVITECClientLib;
 using Microsoft.VisualC;
 
