@@ -228,7 +228,11 @@ namespace InternalInterface
         [EnumMember]
         AsStored        = 1,
         [EnumMember]
-        LatestReleased  = 2
+        LatestReleased  = 2,
+        [EnumMember]
+        PIVIEW          = 3,
+        [EnumMember]
+        PIVIEW_WITHOUT_PART = 4
     }
     #endregion
     #region PropertyDescr

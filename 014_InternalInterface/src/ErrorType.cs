@@ -122,6 +122,16 @@ namespace InternalInterface
 		FileTypeIsAbsent = 30013,
 		InstanceHasNoFile = 30014,
 		AgentStartError = 30015,
-		NotImplemented = 30016
+		NotImplemented = 30016,
+
+		// Client Manager request results; the name is sent back as text.
+		Missing_Param_URL = 30017,
+		Invalid_URL_Parameter = 30018,
+		Cannot_Reach_URL = 30019,
+		COULD_NOT_DETERMINE_PID = 30020,
+		Invalid_OpenModel_Args = 30021,
+		UnableToConnectToServer = 30022,
+		UnableToStartAdminService = 30023,
+		DownloadAndInstallFailed = 30024
 	}
 }

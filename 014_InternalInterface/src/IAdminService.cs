@@ -42,6 +42,12 @@ namespace InternalInterface
 		[OperationContract]
 		ErrorType StartAppService(string serviceName, string serverUrl, int mgrPort, out ServiceInfo serviceInfo);
 
+		/// <summary>
+		/// StartAppService with its arguments passed as AdminServiceParams.
+		/// </summary>
+		[OperationContract]
+		ErrorType StartAppService2(AdminServiceParams serviceParams, out ServiceInfo serviceInfo);
+
 		[OperationContract]
 		ErrorType Ping();
 

@@ -8,6 +8,7 @@ namespace InternalInterface {
     using System.Text;
 
 
+#if false // left out of the build: these 16 types are built from their own files (PDMServerInfo.cs is the fuller copy)
     public class PDMErrorStatus : IErrorStatus {
         private ErrorType _errType;
         private string _msg;
@@ -578,6 +579,7 @@ namespace InternalInterface {
             get { return _itemStatus; }
         }
     }
+#endif
 
     [Serializable]
     public class BaseLocalName : ILocalName, ICloneable {

@@ -40,6 +40,7 @@ namespace InternalInterface
         IPDMAuthoringAppInfo ApplicationInfo { get; }
     }
 
+#if false // copy left out of the build: OpenConfig is built from CommonDefinitions.cs
     /// <summary>
     /// Sent over WCF as a DataContract. Renaming or removing members changes the wire values that
     /// the other side must accept.
@@ -55,6 +56,7 @@ namespace InternalInterface
         LatestReleased
 
     }
+#endif
 
     public interface ISerializeManager
     {
@@ -338,6 +340,7 @@ namespace InternalInterface
         IErrorStatus ClearRenameInfos();
     }
 
+#if false // copies left out of the build: built from ISrvAdapter.cs, ISrvSession.cs (both fuller), ITokenBrowser.cs, ITokenBrowserProducer.cs, ITransactional.cs and CommonDefinitions.cs (MessageType)
     /// <summary>
     /// Server adapter: the lowest contract here, talking to the server on behalf of a session.
     /// </summary>
@@ -478,4 +481,5 @@ namespace InternalInterface
         FatalError
     } 
     #endregion
+#endif
 }
