@@ -427,9 +427,8 @@ namespace mslisp
 			try {
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
 					new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-				// GetDirectoryName of a bare file name is empty, and CreateDirectory rejects an
-				// empty path, which lands in the catch.
-				System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+				string dir = System.IO.Path.GetDirectoryName(path);
+				if (dir.Length > 0) System.IO.Directory.CreateDirectory(dir);
 				System.IO.Stream stream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
 				// The whole interpreter graph is serialized, so every object reachable from
 				// packages and symbols must be [Serializable].
@@ -641,12 +640,13 @@ namespace mslisp
 			Package p = get_package("lisp");
 			m_used_packages.Push(p);
 			m_current_package = p;
-			// If an exception is thrown here or during load, the reader is not closed and
-			// pop_state is skipped, which leaves the file's package state in place.
-			TextReader t = System.IO.File.OpenText(find_file(s));
-			load(t);
-			t.Close();
-			pop_state();
+			try {
+				using (TextReader t = System.IO.File.OpenText(find_file(s))) {
+					load(t);
+				}
+			} finally {
+				pop_state();
+			}
 		}
 
         //
@@ -724,9 +724,7 @@ namespace mslisp
 				// interned in.
 				m_current_package._export(s);
 			}
-			// With no arguments the loop does nothing and this index is -1, which throws
-			// IndexOutOfRangeException.
-			return args[args.Length - 1];
+			return args.Length > 0 ? args[args.Length - 1] : null;
 		}
 
         /// <summary>
