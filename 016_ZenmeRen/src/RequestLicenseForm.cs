@@ -161,6 +161,8 @@ namespace ZenmeRen
                 else
                 AddQueryParam(builder, "hostid", VolumeSerialNumber);
                 AddQueryParam(builder, "product", _productCode.ToString());
+                foreach (KeyValuePair<string, string> parameter in _queryData.parameters)
+                    AddQueryParam(builder, parameter.Key, parameter.Value);
                 return builder.Uri;
             }
         }
