@@ -14,12 +14,8 @@ using Microsoft.Win32;
 
 using InternalInterface;
 using ProductPointService.Intl;
-using ProductPointService.ProxyInterface;
 using ProductPointService.Event;
-using ProductPointService.Process;
 using CommonUtil;
-using ProductPointService.Error;
-using ProductPointService.Logging;
 
 using Valbeza.Nimbus.Core.CommandLine;
 using System.Security;

@@ -302,7 +302,7 @@ namespace ProductPointService
             AgentInfo agentInfo;
             InternalInterface.ErrorType errType = _serviceManager.StartService(correctedUrl, interfaceVersion, parentPID, out agentInfo);
 
-            if (errType != ErrorType.Success)
+            if (errType != ErrorType.NoError)
             {
                 sb.AppendLine(string.Format(@"Error:{0}", errType));
                 _log.ErrorFormat(@"Error Starting Agent: {0}", errType);

@@ -185,9 +185,9 @@ namespace ProductPointService
                     
                     var proxy = getAdminServiceProxy(adminUrl);
                     var parms = new AdminServiceParams();
-                    parms[AdminServiceParamIndex.AppUrl] = name;
+                    parms[AdminServiceParamIndex.ServiceName] = name;
                     parms[AdminServiceParamIndex.ServerUrl] = agentInfo.ServerUrl;
-                    parms[AdminServiceParamIndex.PID] = agentInfo.ParentPID;
+                    parms[AdminServiceParamIndex.ProcessId] = agentInfo.ParentPID;
                     parms[AdminServiceParamIndex.CommandLine] = commandLine;
                     parms[AdminServiceParamIndex.ExecutablePath] = executablePath;
 
@@ -563,9 +563,9 @@ namespace ProductPointService
 
                     ServiceInfo info;
                     var parms = new AdminServiceParams();
-                    parms[AdminServiceParamIndex.AppUrl] = appToStart;
+                    parms[AdminServiceParamIndex.ServiceName] = appToStart;
                     parms[AdminServiceParamIndex.ServerUrl] = agentInfo.ServerUrl;
-                    parms[AdminServiceParamIndex.PID] = agentInfo.ParentPID;
+                    parms[AdminServiceParamIndex.ProcessId] = agentInfo.ParentPID;
                     parms[AdminServiceParamIndex.CommandLine] = commandLine;
                     parms[AdminServiceParamIndex.ExecutablePath] = executablePath;
 
