@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
@@ -14,38 +13,19 @@ using System.Threading;
 public sealed class ClientManagerRun : IDisposable
 {
     public readonly MonoSandbox Box = new MonoSandbox();
-    public readonly int Port = FreePort();
-    public readonly int ServerPort = FreePort();
+    public readonly int Port = MonoSandbox.FreePort();
+    public readonly int ServerPort = MonoSandbox.FreePort();
     public readonly StringBuilder Output = new StringBuilder();
     readonly List<Process> _processes = new List<Process>();
 
     public string BaseUrl => "http://127.0.0.1:" + Port + "/WindchillProductPointClientServices/";
     public string ServerUrl => "http://127.0.0.1:" + ServerPort + "/";
 
-    static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
-
     public Process Start(string exe, params string[] args)
     {
-        var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            WorkingDirectory = Box.Work,
-        };
-        psi.EnvironmentVariables["HOME"] = Box.Home;
-        psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Box.Machine;
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["TMPDIR"] = psi.EnvironmentVariables["TEMP"] = Box.Temp;
-        psi.EnvironmentVariables["APPDATA"] = Box.AppData;
-        foreach (var e in Box.Env) psi.EnvironmentVariables[e.Key] = e.Value;
+        var psi = Box.MonoStartInfo(exe, args);
+        psi.RedirectStandardOutput = true;
+        psi.RedirectStandardError = true;
         var process = Process.Start(psi);
         process.OutputDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };
         process.ErrorDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Xml.Linq;
 
 // A run of a built program under Mono with a registry, temp, app-data and working folder of its own.
@@ -44,22 +46,43 @@ public sealed class MonoSandbox : IDisposable
         return XElement.Load(file).Elements("value").Where(e => (string)e.Attribute("name") == name).Select(e => e.Value).FirstOrDefault();
     }
 
-    public int Run(string exe, params string[] args)
+    public static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    // The folders of this sandbox as the program's environment, then the test's own variables.
+    public void SetEnvironment(ProcessStartInfo psi)
+    {
+        psi.EnvironmentVariables["HOME"] = Home;
+        psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Machine;
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        psi.EnvironmentVariables["Temp"] = Temp;
+        psi.EnvironmentVariables["TEMP"] = Temp;
+        psi.EnvironmentVariables["TMPDIR"] = Temp;
+        psi.EnvironmentVariables["APPDATA"] = AppData;
+        psi.EnvironmentVariables.Remove("MATHCAD_DEBUG");
+        foreach (var e in Env) psi.EnvironmentVariables[e.Key] = e.Value;
+    }
+
+    public ProcessStartInfo MonoStartInfo(string exe, params string[] args)
     {
         var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
         {
             UseShellExecute = false,
             WorkingDirectory = Work,
         };
-        psi.EnvironmentVariables["HOME"] = Home;
-        psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Machine;
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["Temp"] = Temp;
-        psi.EnvironmentVariables["TEMP"] = Temp;
-        psi.EnvironmentVariables["APPDATA"] = AppData;
-        psi.EnvironmentVariables.Remove("MATHCAD_DEBUG");
-        foreach (var e in Env) psi.EnvironmentVariables[e.Key] = e.Value;
-        using (var p = Process.Start(psi))
+        SetEnvironment(psi);
+        return psi;
+    }
+
+    public int Run(string exe, params string[] args)
+    {
+        using (var p = Process.Start(MonoStartInfo(exe, args)))
         {
             if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException(exe); }
             return p.ExitCode;

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
@@ -28,17 +26,12 @@ public class UpdaterTests
                                           .Where(f => f.EndsWith(".dll") || f.EndsWith("Service.exe") || f.EndsWith("Updater.exe")))
                 File.Copy(file, Path.Combine(install, Path.GetFileName(file)));
             box.SetValues(true, ClientManagerKey, ("InstallPath", install), ("ProductCode", "{0D1B0C2E-0000-4000-8000-000000000001}"), ("ProductVersion", "1.0.0"));
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var port = MonoSandbox.FreePort();
             var host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.Tests.exe");
             var psi = new ProcessStartInfo("bash", "-c '(for i in $(seq 300); do (exec 3<>/dev/tcp/127.0.0.1/" + port + ") 2>/dev/null && " +
                 "exec mono \"" + host + "\" ProductPointService http://127.0.0.1:1/Downloads/ClientManager.msi " + port + "; sleep 0.2; done) & " +
                 "exec mono ProductPointService.exe /port:" + port + "'") { UseShellExecute = false, WorkingDirectory = install };
-            psi.EnvironmentVariables["HOME"] = box.Home;
-            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = box.Machine;
-            psi.EnvironmentVariables["TMPDIR"] = box.Temp;
+            box.SetEnvironment(psi);
             using (var clientManager = Process.Start(psi))
             {
                 var exited = clientManager.WaitForExit(90000);
@@ -59,7 +52,6 @@ public class UpdaterTests
     {
         using (var box = new MonoSandbox())
         {
-            box.Env["TMPDIR"] = box.Temp;
             box.SetValues(true, ClientManagerKey, ("InstallPath", box.Dir("install")), ("ProductCode", "{0D1B0C2E-0000-4000-8000-000000000001}"));
             box.Run("ProductPointServiceUpdater.exe", "ProductPointService", "http://127.0.0.1:1/setup.msi", "1");
             var log = Log(box, "windchillProductPoint-bootstrap-updater-*.log");
@@ -75,7 +67,6 @@ public class UpdaterTests
     {
         using (var box = new MonoSandbox())
         {
-            box.Env["TMPDIR"] = box.Temp;
             if (keyExists) box.SetValues(true, ClientManagerKey, ("InstallPath", box.Dir("install")), ("ProductCode", ""));
             box.Run("Updater.Tests.exe", "ProductPointService", "http://127.0.0.1:1/setup.msi", "1");
             var log = Log(box, "updater-host.log");
