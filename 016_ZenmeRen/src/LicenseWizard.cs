@@ -10,7 +10,6 @@ namespace ZenmeRen
     /// </summary>
     public class LicenseWizard : Wizard
     {
-        private bool _manual;
         private ProfOrEdChooseAction _chooseAction = new ProfOrEdChooseAction();
         private ProfOrEdNewLicense _newLicense = new ProfOrEdNewLicense();
         private ConfirmLicensePage _confirmLicense = new ConfirmLicensePage();
@@ -20,7 +19,6 @@ namespace ZenmeRen
 
         public LicenseWizard(bool manual)
         {
-            _manual = manual;
             // No product code is known to the wizard, so the request is for this installation's trial.
             _queryData.productCode = ProductCode.Trial;
             _chooseAction.Initialize(true);
