@@ -777,8 +777,10 @@ namespace mslisp
 		}
 		public static Interpreter LoadInterpreter(string path)
 		{
-			// Always returns null; a saved interpreter is not read back here.
-			return null;
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
+				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			using (System.IO.Stream stream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+				return (Interpreter)bf.Deserialize(stream);
 		}
 	}
 }

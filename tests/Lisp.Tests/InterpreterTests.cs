@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using System.Runtime.Serialization.Formatters.Binary;
 using Engine;
 using mslisp;
 using Xunit;
@@ -231,17 +230,15 @@ public class InterpreterTests
 	}
 
 	[Fact]
-	public void SaveWritesAnInterpreterThatEvaluates()
+	public void SavedInterpreter_LoadsAndEvaluatesWhatWasDefined()
 	{
 		Eval("(setf f (lambda (x) (+ x 1)))");
+		Eval("(setf n 2)");
 		string path = "lisp-tests-saved.bin";
 		lisp.save(path);
-		Interpreter copy;
-		using (Stream s = File.OpenRead(path)) {
-			copy = (Interpreter)new BinaryFormatter().Deserialize(s);
-		}
+		Interpreter copy = mslisp.Factory.LoadInterpreter(path);
 		File.Delete(path);
-		Assert.Equal(3, copy.eval("(f 2)"));
+		Assert.Equal(3, copy.eval("(f n)"));
 	}
 
 	[Fact]
