@@ -48,13 +48,14 @@ namespace ZenmeRen
         {
             RequestLicenseForm request = new RequestLicenseForm();
             request._queryData = _queryData.Copy();
-            if (request.ShowDialog(this) == DialogResult.OK)
+            if (request.ShowDialog(page) == DialogResult.OK)
                 ShowPage(_confirmLicense);
             else
             {
-                // Back to the page that sent the request, without a second history entry.
+                // Back to the page that sent the request, without a second history entry; shown
+                // once its own hide, which sent the request, has ended, or the hide would win.
                 _history.Pop();
-                ShowPage(page);
+                BeginInvoke((MethodInvoker)delegate { ShowPage(page); });
             }
         }
     }

@@ -108,7 +108,8 @@ namespace LicenseWizard.Tests
                 Assert.Equal(GlobalStrings.PoE_ProfessionalText, Ui.Find<Label>(page, "_lblProfOrEdNewLicense").Text);
                 FillOrder(page, "SO123", "C456");
                 Assert.Equal(new[] { LicenseServer.LicenseServer.Refusal }, RequestRefused(page));
-                Assert.True(page.Visible);
+                Ui.WaitFor(() => page.Visible);
+                Assert.True(Ui.OnScreen(page));
                 Assert.False(Page<ConfirmLicensePage>(wizard).Visible);
             });
             Dictionary<string, string> query = OnlyRequest();
@@ -187,7 +188,8 @@ namespace LicenseWizard.Tests
                 ProfOrEdChooseAction page = Page<ProfOrEdChooseAction>(wizard);
                 Ui.Find<RadioButton>(page, "m_radio_retrieve").Checked = true;
                 Assert.Equal(new[] { LicenseServer.LicenseServer.Refusal }, RequestRefused(page));
-                Assert.True(page.Visible);
+                Ui.WaitFor(() => page.Visible);
+                Assert.True(Ui.OnScreen(page));
                 Assert.False(Page<ProfOrEdNewLicense>(wizard).Visible);
             });
             Dictionary<string, string> query = OnlyRequest();
@@ -209,7 +211,8 @@ namespace LicenseWizard.Tests
                     Ui.Click(page, "_btnNext");
                     Assert.Equal(2, dialogs.Texts.Count);
                 }
-                Assert.True(page.Visible);
+                Ui.WaitFor(() => page.Visible);
+                Assert.True(Ui.OnScreen(page));
             });
         }
 
@@ -310,6 +313,12 @@ namespace LicenseWizard.Tests
                 catch (TargetInvocationException ex)
                 {
                     throw ex.InnerException;
+                }
+                finally
+                {
+                    // A start that fails never shows the wizard; left running, the timer would
+                    // close the next test's wizard.
+                    timer.Dispose();
                 }
             });
             return culture;

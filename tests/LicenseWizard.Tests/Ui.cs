@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -28,6 +29,9 @@ namespace LicenseWizard.Tests
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
+            // The windows are managed as on a desktop; without a window manager a page that is
+            // hidden and shown again within one event stays on the screen whatever the order.
+            Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false });
         }
 
         /// <summary>Runs the steps on the UI thread; fails if they take more than a minute.</summary>
@@ -61,6 +65,20 @@ namespace LicenseWizard.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Gives the window manager half a second, then tells whether the X server shows the form's
+        /// window; Visible can be true for a window that the window manager has taken off the screen.
+        /// </summary>
+        public static bool OnScreen(Form form)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(0.5); DateTime.Now < end; Thread.Sleep(10))
+                Application.DoEvents();
+            Process xwininfo = Process.Start(new ProcessStartInfo("xwininfo", "-id " + form.Handle) { UseShellExecute = false, RedirectStandardOutput = true });
+            string info = xwininfo.StandardOutput.ReadToEnd();
+            xwininfo.WaitForExit();
+            return info.Contains("Map State: IsViewable");
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
