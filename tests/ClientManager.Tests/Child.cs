@@ -5,26 +5,16 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
-// This test assembly run as a program of its own by a test:
-// - as the updater, which the Client Manager copies to the temp folder and starts with
-//   "ProductPointService <setup url> <port>": it writes where it ran and its arguments to
-//   updater.txt in the temp folder;
-// - as "<port> <menu text>": it runs the Client Manager in this process and, once its tray menu
-//   holds the text, chooses it, which a test cannot do from outside (Xvfb has no tray).
-//   It prints the menu and whether the icon shows, then the open windows (balloons
-//   included) each time they change, until it is killed.
+// This test assembly run as a program of its own by a test, as "<port> <menu text>": it runs the
+// Client Manager in this process and, once its tray menu holds the text, chooses it, which a test
+// cannot do from outside (Xvfb has no tray). It prints the menu and whether the icon shows, then
+// the open windows (balloons included) each time they change, until it is killed.
 public static class Child
 {
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 
     public static int Main(string[] args)
     {
-        if (args[0] == "ProductPointService")
-        {
-            File.WriteAllText(Path.Combine(Path.GetTempPath(), "updater.txt"), Assembly.GetEntryAssembly().Location + "\n" + string.Join(" ", args));
-            return 0;
-        }
-
         var program = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProductPointService.exe")).GetType("ProductPointService.Program");
         new Thread(() => program.GetMethod("Main", Private).Invoke(null, new object[] { new[] { "/port:" + args[0] } })).Start();
         while (true)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // Issue 4: the Client Manager starts, answers its web service, reads a server's manifest, offers
@@ -67,13 +68,17 @@ public class ClientManagerTests
         }
     }
 
+    // The update entry starts the real updater from the temp folder, where the System.Management
+    // replacement is found through MONO_PATH, as the README starts the Client Manager. Under Mono
+    // the updater stops at its parent check and says so in its log.
     [Fact]
     public void NewerClientManagerOnTheServerOffersTheUpdateWhichStartsTheUpdater()
     {
         using (var run = new ClientManagerRun())
         {
             run.Box.SetValues(true, MsiKey, ("ProductVersion", "1.0.0"));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ClientManager.Tests.exe"), Path.Combine(run.Box.Work, "ProductPointServiceUpdater.exe"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProductPointServiceUpdater.exe"), Path.Combine(run.Box.Work, "ProductPointServiceUpdater.exe"));
+            run.Box.Env["MONO_PATH"] = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/Management/bin/Debug"));
             run.StartServer("PPSReleaseVersion=3.0.0.0", "PPSBuildLabel=B100", "PPSDownload=Downloads/Agent.msi", "PPSCMgrVersion=2.0.0", "PPSCMgrDownload=Downloads/ClientManager.msi");
             run.Start("ClientManager.Tests.exe", run.Port.ToString(), "Update");
             ClientManagerRun.WaitFor(() => run.Get("Ping").Contains("true"));
@@ -81,11 +86,9 @@ public class ClientManagerTests
             run.Get("Service/Start?Name=App&ServerUrl=" + run.ServerUrl + "&PID=0");
 
             ClientManagerRun.WaitFor(() => run.Output.ToString().Contains("forms: "));
-            var updater = Path.Combine(run.Box.Temp, "updater.txt");
-            ClientManagerRun.WaitFor(() => File.Exists(updater), 30);
-            var lines = File.ReadAllLines(updater);
-            Assert.Equal(run.Box.Temp, Path.GetDirectoryName(lines[0]));
-            Assert.Matches(@"^ProductPointService http://[^ ]+:" + run.ServerPort + "/+Downloads/ClientManager.msi " + run.Port + "$", lines[1]);
+            string Log() => string.Concat(Directory.GetFiles(run.Box.Temp, "windchillProductPoint-bootstrap-updater-*.log").Select(File.ReadAllText));
+            ClientManagerRun.WaitFor(() => Log().Contains("exiting!"), 30);
+            Assert.Contains("Updater not initiated by Client Manager... exiting!", Log());
         }
     }
 
