@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 // Issue 4: the Client Manager starts, answers its web service, reads a server's manifest, offers
@@ -86,9 +85,9 @@ public class ClientManagerTests
             run.Get("Service/Start?Name=App&ServerUrl=" + run.ServerUrl + "&PID=0");
 
             ClientManagerRun.WaitFor(() => run.Output.ToString().Contains("forms: "));
-            string Log() => string.Concat(Directory.GetFiles(run.Box.Temp, "windchillProductPoint-bootstrap-updater-*.log").Select(File.ReadAllText));
-            ClientManagerRun.WaitFor(() => Log().Contains("exiting!"), 30);
-            Assert.Contains("Updater not initiated by Client Manager... exiting!", Log());
+            const string log = "windchillProductPoint-bootstrap-updater-*.log";
+            ClientManagerRun.WaitFor(() => run.Box.TempText(log).Contains("exiting!"), 30);
+            Assert.Contains("Updater not initiated by Client Manager... exiting!", run.Box.TempText(log));
         }
     }
 

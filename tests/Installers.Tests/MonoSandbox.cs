@@ -46,6 +46,10 @@ public sealed class MonoSandbox : IDisposable
         return XElement.Load(file).Elements("value").Where(e => (string)e.Attribute("name") == name).Select(e => e.Value).FirstOrDefault();
     }
 
+    // The text of the files in the temp folder that match the pattern, such as a program's logs.
+    public string TempText(string pattern) =>
+        string.Concat(Directory.GetFiles(Temp, pattern).Select(File.ReadAllText));
+
     public static int FreePort()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);

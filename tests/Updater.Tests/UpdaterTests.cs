@@ -9,9 +9,6 @@ public class UpdaterTests
 {
     const string ClientManagerKey = @"Software\Wow6432Node\VALBEZA\Windchill ProductPoint Client Manager";
 
-    static string Log(MonoSandbox box, string pattern) =>
-        string.Concat(Directory.GetFiles(box.Temp, pattern).Select(File.ReadAllText));
-
     // The Client Manager runs from InstallPath on a free port and the updater's host runs as its child,
     // as the update entry starts the updater: bash starts the host once the port answers, then becomes
     // the Client Manager (exec). Under Mono the update ends when the Client Manager has gone: Mono's
@@ -38,8 +35,8 @@ public class UpdaterTests
                 if (!exited) clientManager.Kill();
                 Assert.True(exited, "the Client Manager did not shut down");
             }
-            for (var end = DateTime.Now.AddSeconds(30); !Log(box, "updater-host.log").Contains("exiting!") && DateTime.Now < end; Thread.Sleep(200)) { }
-            var log = Log(box, "updater-host.log");
+            for (var end = DateTime.Now.AddSeconds(30); !box.TempText("updater-host.log").Contains("exiting!") && DateTime.Now < end; Thread.Sleep(200)) { }
+            var log = box.TempText("updater-host.log");
             Assert.Contains("Trying to close Client Manager", log);
             Assert.DoesNotContain("Exception while closing client manager", log);
             Assert.Contains("Timed out while closing client manager!", log);
@@ -54,7 +51,7 @@ public class UpdaterTests
         {
             box.SetValues(true, ClientManagerKey, ("InstallPath", box.Dir("install")), ("ProductCode", "{0D1B0C2E-0000-4000-8000-000000000001}"));
             box.Run("ProductPointServiceUpdater.exe", "ProductPointService", "http://127.0.0.1:1/setup.msi", "1");
-            var log = Log(box, "windchillProductPoint-bootstrap-updater-*.log");
+            var log = box.TempText("windchillProductPoint-bootstrap-updater-*.log");
             Assert.Contains("Updater not initiated by Client Manager... exiting!", log);
             Assert.DoesNotContain("Trying get installation info", log);
         }
@@ -69,7 +66,7 @@ public class UpdaterTests
         {
             if (keyExists) box.SetValues(true, ClientManagerKey, ("InstallPath", box.Dir("install")), ("ProductCode", ""));
             box.Run("Updater.Tests.exe", "ProductPointService", "http://127.0.0.1:1/setup.msi", "1");
-            var log = Log(box, "updater-host.log");
+            var log = box.TempText("updater-host.log");
             Assert.Contains(line + "\n", log);
             Assert.Contains("Could not get intallation info... exiting!", log);
             Assert.DoesNotContain("Trying to close Client Manager", log);
