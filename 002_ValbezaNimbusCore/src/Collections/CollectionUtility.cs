@@ -48,7 +48,14 @@ namespace Valbeza.Nimbus.Core.Collections
                 throw new ArgumentNullException("list");
             }
             List<T> sortableList = new List<T>(list);
-            sortableList.Sort(comparison);
+            if (comparison == null)
+            {
+                sortableList.Sort();
+            }
+            else
+            {
+                sortableList.Sort(comparison);
+            }
             return sortableList;
         }
 
