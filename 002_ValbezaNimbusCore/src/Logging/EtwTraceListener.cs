@@ -201,7 +201,7 @@ namespace Valbeza.Nimbus.Core.Logging
         /// </summary>
         public override void Fail(string message)
         {
-            if (Filter != null && !Filter.ShouldTrace(null, null, TraceEventType.Information, 0, message, null, null, null))
+            if (Filter != null && !Filter.ShouldTrace(null, null, TraceEventType.Error, 0, message, null, null, null))
                 return;
 
             var data = new TraceEventData
@@ -215,7 +215,7 @@ namespace Valbeza.Nimbus.Core.Logging
 
         public override void Fail(string message, string detailMessage)
         {
-            if (Filter != null && !Filter.ShouldTrace(null, null, TraceEventType.Information, 0, message, null, null, null))
+            if (Filter != null && !Filter.ShouldTrace(null, null, TraceEventType.Error, 0, message, null, null, null))
                 return;
 
             // Both parts go into one message, e.g. "Timeout" and "retry" give "Timeout. Detailed
