@@ -17,10 +17,9 @@ namespace Valbeza.Nimbus.Core.TestPort
         {
             try
             {
-                // OpenOrCreate does not truncate, so a shorter run overwrites the start of an
-                // existing file and leaves the old tail behind. FileShare.Read lets others read
-                // the log while it is being written.
-                logStream = new StreamWriter( File.Open( filename, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read ) );
+                // Create truncates an existing file, so each run starts with an empty log.
+                // FileShare.Read lets others read the log while it is being written.
+                logStream = new StreamWriter( File.Open( filename, FileMode.Create, FileAccess.Write, FileShare.Read ) );
             }
             catch ( Exception ex)
             {
