@@ -41,7 +41,7 @@ namespace CustomAction
             //copy all the values
             foreach (string name in sourceKey.GetValueNames())
             {
-                var objValue = sourceKey.GetValue(name);
+                var objValue = sourceKey.GetValue(name, null, RegistryValueOptions.DoNotExpandEnvironmentNames);
                 var valKind = sourceKey.GetValueKind(name);
                 destinationKey.SetValue(name, objValue, valKind);
             }
