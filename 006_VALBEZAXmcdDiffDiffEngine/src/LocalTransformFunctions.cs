@@ -39,10 +39,14 @@ namespace VALBEZA.XmcdDiff.DiffEngine {
             for (int i = 0; i < len; i++)
             {
                 char c = text[i];
-                // Letters, digits, space, backslash and non-ASCII pass through; other characters
-                // become \xNN, e.g. '"' becomes \x22.
-                if (Char.IsLetterOrDigit(c) || c == ' ' || c == '\\' || (c > 127)) {
+                // Letters, digits, space and non-ASCII other than line/paragraph separators pass
+                // through; separators become \uNNNN and other characters \xNN, e.g. '"' becomes \x22.
+                if (Char.IsLetterOrDigit(c) || c == ' ' || (c > 127 && c != '\u2028' && c != '\u2029')) {
                     buf.Append(c);
+                }
+                else if (c > 127)
+                {
+                    buf.AppendFormat("\\u{0:x4}", (int) c);
                 }
                 else
                 {
@@ -61,10 +65,9 @@ namespace VALBEZA.XmcdDiff.DiffEngine {
 		
 		public string encodeAlertText(string text)
 		{
-			// Newlines become the two characters \n, which the encoder then keeps since backslash
-			// passes through.
-			text = text.Replace("\n", "\\n");
-			return encodeJavascript(text);
+			// Newlines become the two characters \n after encoding.
+			text = encodeJavascript(text);
+			return text.Replace("\\x0a", "\\n");
 		}
 		
 		/// <summary>
