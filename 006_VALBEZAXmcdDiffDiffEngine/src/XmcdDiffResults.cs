@@ -35,9 +35,7 @@ namespace VALBEZA.XmcdDiff.DiffEngine
 			if (sourceRegionId == null || targetRegionId == null) return;
 			
 			XmcdRegionDiff regionDiff = new XmcdRegionDiff();
-			// This records "chnage", which differs from the "change" that Add counts and that the
-			// decoder produces, so lookups for "change" do not match these entries.
-			regionDiff.ChangeType = "chnage";
+			regionDiff.ChangeType = "change";
 			regionDiff.SourceRegionId = sourceRegionId;
 			regionDiff.TargetRegionId = targetRegionId;
 			_regionDiffs.Add(regionDiff);
