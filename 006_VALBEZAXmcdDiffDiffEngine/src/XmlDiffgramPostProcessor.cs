@@ -87,7 +87,10 @@ namespace VALBEZA.XmcdDiff.DiffEngine
 
 			xpath = "/xd:xmldiff//xd:remove|/xd:xmldiff//xd:add";
 			nodes = diffgramDocument.SelectNodes(xpath, manager);
-			foreach(XmlNode node in nodes)
+			XmlNode[] nodeArray = new XmlNode[nodes.Count];
+			for (int i = 0; i < nodes.Count; i++)
+				nodeArray[i] = nodes[i];
+			foreach(XmlNode node in nodeArray)
 			{
 				// Examine the add and remove nodes to see if there's
 				// more than one child of type "region", and if so
