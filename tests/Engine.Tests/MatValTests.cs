@@ -42,6 +42,9 @@ public class MatValTests
 		Assert.Equal("must be integer", Assert.Throws<AppException>(() => MatVal.mcd_get_1(m.Column(0), new NumVal(0.5))).Message);
 		m.StoreCell(0, 0, "text");
 		Assert.Equal("text", m.mcd_get_2(0, 0));
+		MatVal reversed = new MatVal(2, 3);
+		reversed.ReversePtrs(m);
+		Assert.Equal("text", reversed.mcd_get_2(1, 0));
 		Assert.Equal(new NumVal(2), m.mcd_get_2(1, 0));
 	}
 

@@ -1189,7 +1189,7 @@ namespace Mcd
 	    private void set_ptrs_2_transpose(int i, int j, object o){ set_ptrs_2(j, i, o); }
 	    public void TransposePtrs(MatVal m) { TransformPtrs(m, set_ptrs_2_transpose); }
 
-	    private void set_ptrs_2_reverse(int i, int j, object o){ set_ptrs_2(Rows-i, j, o); }
+	    private void set_ptrs_2_reverse(int i, int j, object o){ set_ptrs_2(Rows-1-i, j, o); }
 	    public void ReversePtrs(MatVal m) { TransformPtrs(m, set_ptrs_2_reverse); }
 	    
         public void CopyPtrs(MatVal m) { TransformPtrs(m, set_ptrs_2); }
