@@ -79,9 +79,9 @@ namespace InternalInterface
         public override int GetHashCode()
         {
             int hash = 23;
-            hash = (hash << 5) * 37 + ((ModelName == null) ? 0 : ModelName.GetHashCode());
-            hash = (hash << 5) * 37 + ((ServerUrl == null) ? 0 : ServerUrl.GetHashCode());
-            hash = (hash << 5) * 37 + ((ApplName == null) ? 0 : ApplName.GetHashCode());
+            hash = (hash << 5) * 37 + ((ModelName == null) ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ModelName));
+            hash = (hash << 5) * 37 + ((ServerUrl == null) ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ServerUrl));
+            hash = (hash << 5) * 37 + ((ApplName == null) ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ApplName));
             hash = (hash << 5) * 37 + ((int)PivId);
             hash = (hash << 5) * 37 + ((int)Config);
 
