@@ -83,9 +83,9 @@ namespace InternalInterface
             // Each step shifts left 5 and multiplies by 37, wrapping on overflow; the first gives
             // (23 << 5) * 37 = 736 * 37 = 27232 before the name hash is added.
             int hashCode = 23;
-            hashCode = (hashCode << 5) * 37 + (ModelName == null ? 0 : ModelName.GetHashCode());
-            hashCode = (hashCode << 5) * 37 + (ServerUrl == null ? 0 : ServerUrl.GetHashCode());
-            hashCode = (hashCode << 5) * 37 + (ApplName == null ? 0 : ApplName.GetHashCode());
+            hashCode = (hashCode << 5) * 37 + (ModelName == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ModelName));
+            hashCode = (hashCode << 5) * 37 + (ServerUrl == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ServerUrl));
+            hashCode = (hashCode << 5) * 37 + (ApplName == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ApplName));
             // The cast keeps only the low 32 bits, so PivIds differing only above bit 31 give the
             // same term here.
             hashCode = (hashCode << 5) * 37 + ((int)PivId);
