@@ -66,7 +66,7 @@ namespace InternalInterface
         /// <returns>Hashcode from the server URL</returns>
         public override int GetHashCode()
         {
-            return _serverURL.GetHashCode();
+            return _serverURL.TrimEnd(new char[] { '/' }).GetHashCode();
         }
 
         /// <summary>
