@@ -68,7 +68,7 @@ namespace ZenmeRen
 
                 // if culture is still empty or "auto", it'll default to
                 // the current thread's culture, which has already been set
-                if (culture != null && culture.Length > 0)
+                if (culture != null && culture.Length > 0 && !culture.Equals("auto"))
                 {
                     // Case is ignored here, so "zh-hans" is mapped the same as "zh-Hans".
                     if (string.Compare(culture, "zh-Hans", StringComparison.OrdinalIgnoreCase) == 0)
@@ -103,7 +103,7 @@ namespace ZenmeRen
                     // Slashes become backslashes to match MainModule.FileName, and the comparison
                     // is case-sensitive.
                     if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") ==
-                        process.MainModule.FileName)
+                        GetMainModuleFileName(process))
                     {
                         Microsoft.VisualBasic.Interaction.AppActivate(process.Id);
                         return true;
@@ -120,7 +120,21 @@ namespace ZenmeRen
             System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             di = di.Parent;
             string path = System.IO.Path.Combine(di.FullName, strippedName + ".dll");
+            if (!System.IO.File.Exists(path))
+                return null;
             return Assembly.LoadFile(path);
+        }
+
+        private static string GetMainModuleFileName(Process process)
+        {
+            try
+            {
+                return process.MainModule.FileName;
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return null;
+            }
         }
     }
 

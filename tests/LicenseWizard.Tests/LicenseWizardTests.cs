@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 using ZenmeRen;
 using ZenmeRen.Properties;
@@ -328,6 +329,17 @@ namespace LicenseWizard.Tests
         public void CultureSwitch_SetsTheUICulture_AndAnUnknownNameStopsTheStart()
         {
             Assert.Equal("fr-FR", RunProgram("/CULTURE:fr-FR"));
+            // "auto" in the registry, as in the settings, keeps the thread's culture.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\ZenmeRen"))
+            {
+                object saved = key.GetValue("UICulture");
+                key.SetValue("UICulture", "auto");
+                try { Assert.Equal("fr-FR", RunProgram()); }
+                finally
+                {
+                    if (saved == null) key.DeleteValue("UICulture"); else key.SetValue("UICulture", saved);
+                }
+            }
             Exception error = Assert.ThrowsAny<Exception>(() => RunProgram("/culture:xx-nowhere"));
             Assert.IsAssignableFrom<CultureNotFoundException>(error.InnerException);
         }
