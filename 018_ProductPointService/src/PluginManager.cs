@@ -68,6 +68,7 @@ namespace ProductPointService
                 if (plugins != null)
                 {
                     string[] values = plugins.Split(',');
+                    pluginPath = new string[values.Length];
                     string pluginDirectory = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
                     int index = 0;
 

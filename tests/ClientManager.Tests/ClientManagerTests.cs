@@ -91,6 +91,19 @@ public class ClientManagerTests
         }
     }
 
+    // In dev mode the plug-ins are the ones the plugins option names, however many; none of these
+    // exists, so the Client Manager starts without them and answers.
+    [Fact]
+    public void DevModeStartsWithFourPluginsNamed()
+    {
+        using (var run = new ClientManagerRun())
+        {
+            run.Box.Env["dev.env"] = "true";
+            run.Box.Env["plugins"] = "A,B,C,D";
+            run.StartClientManager();
+        }
+    }
+
     [Fact]
     public void TrayMenuRunsThePluginAndNotificationShowsABalloon()
     {
