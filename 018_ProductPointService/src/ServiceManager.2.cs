@@ -413,11 +413,14 @@ namespace ProductPointService
                             _log.Warn("Agent AdminProxy faulted! Creating new proxy to shutdown agent.");
                             ag.Value.Abort();
                             AdminServiceProxy adminServiceProxy;
-                            createAdminServiceProxy(ag.Value.Endpoint.Address.ToString(), out adminServiceProxy);
-                            if (adminServiceProxy != null)
+                            if (createAdminServiceProxy(ag.Value.Endpoint.Address.ToString(), out adminServiceProxy) == ErrorType.OK)
                             {
                                 adminServiceProxy.ShutDown(zeroInterfaceVersion);
                                 adminServiceProxy.Close();
+                            }
+                            else
+                            {
+                                adminServiceProxy.Abort();
                             }
                         }
                     }
@@ -568,11 +571,14 @@ namespace ProductPointService
                         _log.Debug("Existing AdminProxy faulted! Creating new proxy to shutdown agent.");
                         agentProxy.Abort();
                         AdminServiceProxy adminServiceProxy;
-                        createAdminServiceProxy(agentProxy.Endpoint.Address.ToString(), out adminServiceProxy);
-                        if (adminServiceProxy != null)
+                        if (createAdminServiceProxy(agentProxy.Endpoint.Address.ToString(), out adminServiceProxy) == ErrorType.OK)
                         {
                             adminServiceProxy.ShutDown(zeroInterfaceVersion);
                             adminServiceProxy.Close();
+                        }
+                        else
+                        {
+                            adminServiceProxy.Abort();
                         }
                     }
                     finally
