@@ -232,9 +232,13 @@ namespace ProductPointService
             //open a new agent instead
             AgentInfo agentInfo;
             var parentPID = 0;
-            StartService(info.ServerUrl, 0, parentPID, out agentInfo);
+            var error = StartService(info.ServerUrl, 0, parentPID, out agentInfo);
+            if (agentInfo == null)
+                return error.ToString();
             var adminUrl = OBVITECUrlBuilder.GetAdminServiceUrl(agentInfo.ServerUrl);
             var proxy2 = getAdminServiceProxy(adminUrl);
+            if (proxy2 == null)
+                return ErrorType.UnableToStartAdminService.ToString();
             var result2 = String.Empty;
             var ret2 = proxy2.OpenModel(info, out result2);
             if (ret2 == ErrorType.NoError)
@@ -268,8 +272,7 @@ namespace ProductPointService
                         {
                             _log.Warn("Agent AdminProxy faulted! Creating new proxy to shutdown agent.");
                             value.Value.Abort();
-                            createAdminServiceProxy(value.Value.Endpoint.Address.ToString(), out adminProxy);
-                            if (adminProxy != null)
+                            if (createAdminServiceProxy(value.Value.Endpoint.Address.ToString(), out adminProxy) == ErrorType.NoError)
                             {
                                 adminProxy.ShutDown(0);
                                 adminProxy.Close();
@@ -448,8 +451,7 @@ namespace ProductPointService
                         _log.Debug("Existing AdminProxy faulted! Creating new proxy to shutdown agent.");
                         adminServiceProxy.Abort();
                         AdminServiceProxy tempProxy;
-                        createAdminServiceProxy(adminServiceProxy.Endpoint.Address.ToString(), out tempProxy);
-                        if (tempProxy != null)
+                        if (createAdminServiceProxy(adminServiceProxy.Endpoint.Address.ToString(), out tempProxy) == ErrorType.NoError)
                         {
                             tempProxy.ShutDown(0);
                             tempProxy.Close();
@@ -789,7 +791,16 @@ namespace ProductPointService
             var mainExecProcesses = Process.GetProcessesByName(MAIN_EXEC);
             foreach (var process in mainExecProcesses)
             {
-                var module = process.MainModule;
+                ProcessModule module;
+                try
+                {
+                    module = process.MainModule;
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // Another user's or session's agent cannot be read, and is not this user's.
+                    continue;
+                }
                 if (Path.GetDirectoryName(module.FileName).EndsWith(ver))
                 {
                     var adminUrl = OBVITECUrlBuilder.GetAdminServiceUrl(serverUrl);
@@ -889,7 +900,16 @@ namespace ProductPointService
             var mainExecProcesses = Process.GetProcessesByName(MAIN_EXEC);
             foreach (var process in mainExecProcesses)
             {
-                var module = process.MainModule;
+                ProcessModule module;
+                try
+                {
+                    module = process.MainModule;
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // Another user's or session's agent cannot be read, and is not this user's.
+                    continue;
+                }
                 if (Path.GetDirectoryName(module.FileName).EndsWith(ver))
                 {
                     var adminUrlDep = OBVITECUrlBuilder.GetAdminServiceUrlDep(ver);

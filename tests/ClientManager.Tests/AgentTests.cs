@@ -81,7 +81,7 @@ public class AgentTests
             Assert.Equal("Invalid_OpenModel_Args", run.Get(open + "&Config=PIVIEW&PivId=x"));
             Assert.Equal(0, Count(run, "agent: "));
 
-            run.Get(open + "&Config=Latest&PivId=");
+            Assert.Equal("UnableToStartAdminService", run.Get(open + "&Config=Latest&PivId="));
             Assert.Contains("agent: /iv:3 /av:B100", run.Output.ToString());
         }
     }
@@ -93,6 +93,7 @@ public class AgentTests
         {
             Assert.Contains("UnableToStartAdminService", run.Get("Message?ServerUrl=" + run.ServerUrl + "&ModelName=Model.prt&Info=Changed&ChangeOwner=ann&ChangeOwnerEmail=ann@example.com&DateTime=2024-05-01T10:00:00&CntntSize=42"));
             Assert.Contains("<ErrorCode>UnableToConnectToServer</ErrorCode>", run.Get("Service/Start?Name=App&ServerUrl=http://127.0.0.1:1/&PID=0"));
+            Assert.Equal("UnableToConnectToServer", run.Get("Service/App/OpenModel/?Name=Model.prt&ServerUrl=http://127.0.0.1:1/&Config=Latest&PivId="));
             Assert.Equal(0, Count(run, "agent: "));
         }
     }
