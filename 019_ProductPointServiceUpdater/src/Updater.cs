@@ -69,6 +69,7 @@ namespace ProductPointServiceUpdater
                 if (msiFile.Equals(string.Empty))
                 {
                     Trace.TraceError("Could not download new setup... exiting!");
+                    StartClientManager();
                     Application.Exit();
                     return;
                 }
