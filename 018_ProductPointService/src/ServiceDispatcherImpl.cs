@@ -249,7 +249,7 @@ namespace ProductPointService
 
             string builtModelName = modelName;
 
-            //@IssueId: 419465 -  WPS URLs should be URL encoded
+            // WPS URLs should be URL encoded
             while (builtModelName.Contains("%"))
             {
                 string decodedModelName = System.Web.HttpUtility.UrlDecode(builtModelName);

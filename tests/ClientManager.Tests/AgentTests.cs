@@ -4,7 +4,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 5: the Client Manager installs and starts the agent of a server. Under Mono each job runs
+// The Client Manager installs and starts the agent of a server. Under Mono each job runs
 // up to the admin proxy, whose named pipe does not connect, so the requests end with
 // UnableToStartAdminService (see README).
 public class AgentTests

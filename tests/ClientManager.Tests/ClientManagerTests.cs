@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// Issue 4: the Client Manager starts, answers its web service, reads a server's manifest, offers
+// The Client Manager starts, answers its web service, reads a server's manifest, offers
 // its update and its plug-ins.
 public class ClientManagerTests
 {
