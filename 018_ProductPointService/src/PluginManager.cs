@@ -63,12 +63,11 @@ namespace ProductPointService
             {
                 string plugins = Util.ResolveUserOption("plugins");
                 List<string> list = new List<string>();
-                string[] pluginPath = { string.Empty, string.Empty, string.Empty };
 
                 if (plugins != null)
                 {
                     string[] values = plugins.Split(',');
-                    pluginPath = new string[values.Length];
+                    string[] pluginPath = new string[values.Length];
                     string pluginDirectory = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
                     int index = 0;
 
