@@ -232,7 +232,7 @@ namespace ProductPointService
             //open a new agent instead
             AgentInfo agentInfo;
             var parentPID = 0;
-            var error = StartService(info.ServerUrl, 0, parentPID, out agentInfo);
+            var error = StartService(info.ServerUrl, zeroInterfaceVersion, parentPID, out agentInfo);
             if (agentInfo == null)
                 return error.ToString();
             var adminUrl = OBVITECUrlBuilder.GetAdminServiceUrl(agentInfo.ServerUrl);
