@@ -786,21 +786,29 @@ namespace ProductPointService
             }
         }
 
+        /// <summary>
+        /// Null for a process this user cannot read, such as another user's or session's agent.
+        /// </summary>
+        private static ProcessModule getMainModule(Process process)
+        {
+            try
+            {
+                return process.MainModule;
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return null;
+            }
+        }
+
         private RunningStatus getRunningStatus(string ver, string serverUrl, string appName, out ServiceInfo serviceUrl)
         {
             var mainExecProcesses = Process.GetProcessesByName(MAIN_EXEC);
             foreach (var process in mainExecProcesses)
             {
-                ProcessModule module;
-                try
-                {
-                    module = process.MainModule;
-                }
-                catch (System.ComponentModel.Win32Exception)
-                {
-                    // Another user's or session's agent cannot be read, and is not this user's.
+                var module = getMainModule(process);
+                if (module == null)
                     continue;
-                }
                 if (Path.GetDirectoryName(module.FileName).EndsWith(ver))
                 {
                     var adminUrl = OBVITECUrlBuilder.GetAdminServiceUrl(serverUrl);
@@ -900,16 +908,9 @@ namespace ProductPointService
             var mainExecProcesses = Process.GetProcessesByName(MAIN_EXEC);
             foreach (var process in mainExecProcesses)
             {
-                ProcessModule module;
-                try
-                {
-                    module = process.MainModule;
-                }
-                catch (System.ComponentModel.Win32Exception)
-                {
-                    // Another user's or session's agent cannot be read, and is not this user's.
+                var module = getMainModule(process);
+                if (module == null)
                     continue;
-                }
                 if (Path.GetDirectoryName(module.FileName).EndsWith(ver))
                 {
                     var adminUrlDep = OBVITECUrlBuilder.GetAdminServiceUrlDep(ver);
