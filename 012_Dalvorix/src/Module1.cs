@@ -992,7 +992,7 @@ internal partial class Module1
         uint remaining = (uint)num;
         while (true)
         {
-            *(double*)((nint)(double*)(num2 - (long)solution) + (nint)ptr) = *ptr;
+            *ptr = *(double*)((nint)(double*)(num2 - (long)solution) + (nint)ptr);
             ptr += 8 / 8;
             remaining--;
             if (0u >= remaining)

@@ -436,6 +436,7 @@ namespace mslisp
 				stream.Close();
 			} catch (Exception) {
 				System.Diagnostics.Trace.Assert(false); 
+				throw;
 			}
 		}
 

@@ -236,6 +236,7 @@ public class InterpreterTests
 		Eval("(setf n 2)");
 		string path = "lisp-tests-saved.bin";
 		lisp.save(path);
+		Assert.ThrowsAny<Exception>(() => lisp.save(Path.Combine(path, "under-a-file.bin")));
 		Interpreter copy = mslisp.Factory.LoadInterpreter(path);
 		File.Delete(path);
 		Assert.Equal(3, copy.eval("(f n)"));
